@@ -1,0 +1,44 @@
+using UnityEngine;
+
+public class BGOtherH : MonoBehaviour {
+	private AudioSource bg;
+	public AudioClip a;
+	public bool bgLoop;
+	public float vol = 1f;
+	public float panL = 0.4F;
+	// Use this for initialization
+	void Awake () {
+		if(PlayerPrefs.GetInt("Sound")==1)
+		{
+			gameObject.SetActive(true);
+			bg = gameObject.AddComponent<AudioSource>();
+			bg.playOnAwake=true;
+			bg.clip = a;
+			bg.spatialBlend= panL;
+			bg.volume = vol;
+			bg.loop = bgLoop;
+			bg.PlayOneShot(a,3f);
+		}
+		else
+		{
+			gameObject.SetActive(false);
+		}
+	    
+	}
+	void Start()
+	{
+		if(PlayerPrefs.GetInt("Sound")==0)
+		{bg.Stop();}
+	}
+	
+	void Update()
+	{
+		if (bgLoop)
+			if (!bg.isPlaying) {
+				bg.Play ();
+				bg.spatialBlend = panL;
+				bg.volume = vol;
+			}
+	}
+	
+}

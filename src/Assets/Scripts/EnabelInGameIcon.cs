@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class EnabelInGameIcon : MonoBehaviour {
+	public float timetoenable;
+	public GameObject Icon;
+	// Use this for initialization
+	void Start ()
+    {
+	
+	}
+	
+	// Update is called once per frame
+	void Update ()
+    {
+	
+	}
+	void EnableIcon()
+	{
+       
+	}
+}

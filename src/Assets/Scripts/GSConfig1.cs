@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class GSConfig1 : MonoBehaviour {
+    public static string LB_1 = "YOUR_LEADERBOARD_ID";
+    public static string ACH_1 = "YOUR_ACHIEVEMENT_ID_1";
+    public static string ACH_2 = "YOUR_ACHIEVEMENT_ID_2";
+    public static string ACH_3 = "YOUR_ACHIEVEMENT_ID_3";
+    public static string ACH_4 = "YOUR_ACHIEVEMENT_ID_4";
+    public static string ACH_5 = "YOUR_ACHIEVEMENT_ID_5";
+    public static bool isSignG;
+
+    // Use this for initialization
+    void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+    void OnDisable()
+    {
+        
+    }
+
+    void authenticationSucceededEvent(string param)
+    {
+        isSignG = true;
+    }
+    public static void checkAchievments()
+    { 
+ 
+    }
+}

@@ -1,0 +1,65 @@
+using UnityEngine;
+
+public class SoundOnOff : MonoBehaviour {
+	
+	public Texture onTexture;
+	public Texture OffTexture;
+	
+	// Use this for initialization
+	void Start () {
+		FirstTimeSoundOn ();
+		CheckSound ();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+		if(transform.GetComponent<GUITexture>().GetScreenRect().Contains(Input.mousePosition)) 
+		if(Input.GetMouseButtonDown(0)) 
+		{
+			SwitchSound();
+        }
+	}
+	
+	void FirstTimeSoundOn()
+	{
+		if (PlayerPrefs.GetInt ("OneTimeSoundCheck") == 0) 
+		{
+			Debug.Log("SoundOn");
+			PlayerPrefs.SetString("Sound","On");
+			PlayerPrefs.SetInt("OneTimeSoundCheck",1);
+			AudioListener.volume = 1f;
+		}
+	}
+	void CheckSound()
+	{
+		if (PlayerPrefs.GetString ("Sound") != "On") 
+		{
+			AudioListener.volume = 0f;
+			transform.GetComponent<GUITexture>().GetComponent<GUITexture>().texture = OffTexture;
+		} 
+		else 
+		{
+			AudioListener.volume = 1f;
+			transform.GetComponent<GUITexture>().GetComponent<GUITexture>().texture = onTexture;
+		}
+	}
+	void SwitchSound() 
+	{
+		if (PlayerPrefs.GetString ("Sound") != "On")
+        {
+            transform.GetComponent<GUITexture>().GetComponent<GUITexture>().texture = onTexture;
+            Debug.Log("On");
+            PlayerPrefs.SetString("Sound", "On");
+            AudioListener.volume = 1f;
+        } 
+		else 
+		{
+			AudioListener.volume = 0f;
+			transform.GetComponent<GUITexture>().GetComponent<GUITexture>().texture = OffTexture;
+			PlayerPrefs.SetString("Sound","Off");
+			Debug.Log("Off");
+		}
+		
+	}
+}
