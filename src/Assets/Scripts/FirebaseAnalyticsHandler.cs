@@ -1,0 +1,9 @@
+using Firebase.Analytics;
+using UnityEngine;
+
+public class FirebaseAnalyticsHandler : MonoBehaviour {
+	public static void TrackEvent(string name)
+	{
+		FirebaseAnalytics.LogEvent(name);
+	}
+}
