@@ -8,7 +8,7 @@ public class BGOtherH : MonoBehaviour {
 	public float panL = 0.4F;
 	// Use this for initialization
 	void Awake () {
-		if(PlayerPrefs.GetInt("Sound")==1)
+		if(PlayerPrefs.GetString("Sound")=="On")
 		{
 			gameObject.SetActive(true);
 			bg = gameObject.AddComponent<AudioSource>();
@@ -27,7 +27,7 @@ public class BGOtherH : MonoBehaviour {
 	}
 	void Start()
 	{
-		if(PlayerPrefs.GetInt("Sound")==0)
+		if(PlayerPrefs.GetString("Sound")=="Off")
 		{bg.Stop();}
 	}
 	

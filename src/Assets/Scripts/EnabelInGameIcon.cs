@@ -6,7 +6,7 @@ public class EnabelInGameIcon : MonoBehaviour {
 	// Use this for initialization
 	void Start ()
     {
-	
+		Invoke("EnableIcon", timetoenable);
 	}
 	
 	// Update is called once per frame
@@ -16,6 +16,6 @@ public class EnabelInGameIcon : MonoBehaviour {
 	}
 	void EnableIcon()
 	{
-       
+		Icon.SetActive(true);
 	}
 }

@@ -51,6 +51,7 @@ public class JStore : MonoBehaviour {
 			Application.LoadLevel("TrainSelection");
 			
 		}
+		store = 1;
 	}
 	
 	// Update is called once per frame
@@ -69,7 +70,6 @@ public class JStore : MonoBehaviour {
             {
                 PlayButtonSound();
                 iTween.PunchScale(home.gameObject, iTween.Hash("x", 0.01, "y", 0.01));
-                store = 1;
                 Invoke("ShowBeforeLevel", 0.3f);
             }
 

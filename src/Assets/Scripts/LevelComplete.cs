@@ -271,7 +271,8 @@ static string subject="Euro Train Simulator";
 						if(PlayerPrefs.GetInt("unlockLevels")==3 ||PlayerPrefs.GetInt("unlockLevels")==6 ||PlayerPrefs.GetInt("unlockLevels")==9 ||PlayerPrefs.GetInt("unlockLevels")==12 ||PlayerPrefs.GetInt("unlockLevels")==15 || PlayerPrefs.GetInt("unlockLevels")==19 )
 						{
 							nextlevel = "Menu";
-
+							friendsLevel = true;
+							Invoke("ShowRatePopup",0.3f);
 						}
 					}
 						if(PlayerPrefs.GetInt("ShareFriends")==0)
@@ -280,6 +281,7 @@ static string subject="Euro Train Simulator";
 							{
 								nextlevel = "Menu";
 								friendsLevel = true;
+								Invoke("ShowFriendsPopup",0.3f);
 							}
 
 						}
@@ -313,6 +315,8 @@ static string subject="Euro Train Simulator";
 							if(PlayerPrefs.GetInt("unlockLevels")==3 ||PlayerPrefs.GetInt("unlockLevels")==6 ||PlayerPrefs.GetInt("unlockLevels")==9 ||PlayerPrefs.GetInt("unlockLevels")==12 ||PlayerPrefs.GetInt("unlockLevels")==15 || PlayerPrefs.GetInt("unlockLevels")==19 )
 							{
 								nextlevel = "TrainSelection";
+								friendsLevel = true;
+								Invoke("ShowRatePopup",0.3f);
 							}
 						}
 						if(PlayerPrefs.GetInt("ShareFriends")==0)
@@ -321,6 +325,7 @@ static string subject="Euro Train Simulator";
 							{
 								nextlevel = "TrainSelection";
 								friendsLevel = true;
+								Invoke("ShowFriendsPopup",0.3f);
 							}
 
 						}
