@@ -328,7 +328,7 @@ namespace UnityEngine
         public static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<(float at, MonoBehaviour owner, Action act)> timers = new List<(float, MonoBehaviour, Action)>();
         static GameObject pressedObject;
-        public static float time;
+        static float time;
 
         internal static void After(float seconds, MonoBehaviour owner, Action act) => timers.Add((time + seconds, owner, act));
 
