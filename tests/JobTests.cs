@@ -35,6 +35,9 @@ public class JobTests
         Assert.Equal(-0.05f, select.levels[1].transform.localScale.x);
         Assert.Equal("level3", select.levels[2].texture.name);
         Assert.All(select.levels.Skip(3), level => Assert.Same(select.locked, level.texture));
+        Game.Do("unlockLevels=30", "LevelSelection1", "tap play", "LevelComplete", "LevelSelection1");
+        Assert.Equal(30, LevelSelection1.level);
+        Assert.Equal(0.5f, ((LevelSelection1)Game.screen).levels[29].transform.position.x, 4);
     }
 
     [Fact]
@@ -189,7 +192,7 @@ public class JobTests
     }
 
     [Fact]
-    public void UnpaidPurchaseGrantsNothingAndAPaidOneUnlocksAllLevels()
+    public void UnpaidPurchaseGrantsNothingAndAPaidOneGrantsItsProduct()
     {
         Game.Do("LevelSelection1", "tap unlockalllevels", "LevelComplete");
         ((LevelComplete)Game.screen).NoAds();
@@ -198,6 +201,9 @@ public class JobTests
         UnityPurchasing.PayNextPurchase();
         Game.Do("LevelSelection1", "tap unlockalllevels");
         Assert.Equal(30, Pref("unlockLevels"));
+        UnityPurchasing.PayNextPurchase();
+        Game.Do("button UnlockAllTrains");
+        Assert.Equal(1, Pref("UnlockAllTrains"));
     }
 
     [Fact]
@@ -259,7 +265,7 @@ public class JobTests
         Game.Do("swipe -200");
         Assert.Equal(x, drag.Parent.position.x);
         Game.Do("swipe 200");
-        Assert.True(drag.Parent.position.x > x);
+        Assert.Equal(x + 200f / 10000, drag.Parent.position.x, 4);
     }
 
     [Fact]

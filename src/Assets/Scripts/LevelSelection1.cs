@@ -89,13 +89,13 @@ void Start()
 		{
 			dummypos[p] = levelspos[p];
 
-			finalpos[p] = dummypos[p] - ((PlayerPrefs.GetInt ("unlockLevels") -1)*0.3f);
+			finalpos[p] = dummypos[p] - ((Math.Min(PlayerPrefs.GetInt ("unlockLevels"), levels.Length) -1)*0.3f);
 
 			levels[p].gameObject.transform.position = new Vector3(finalpos[p],0.5f,0);
 
 		}
 
-		level = PlayerPrefs.GetInt ("unlockLevels");
+		level = Math.Min(PlayerPrefs.GetInt ("unlockLevels"), levels.Length);
 		levels[level-1].transform.localScale=new Vector3(0,0,1);
 
 

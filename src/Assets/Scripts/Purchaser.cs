@@ -33,6 +33,10 @@ public class Purchaser : MonoBehaviour, IStoreListener {
 		{
 			PlayerPrefs.SetInt("unlockLevels", 30);
 		}
+		if (id == productIds[7] || id == productIds[8])
+		{
+			PlayerPrefs.SetInt("UnlockAllTrains", 1);
+		}
 		Debug.Log("Bought " + id);
 		return PurchaseProcessingResult.Complete;
 	}

@@ -22,7 +22,7 @@ public class Levelsdrag : MonoBehaviour {
 			if(diff > 0.001f)
 			{
 				iTween.MoveTo( Parent.gameObject, iTween.Hash(
-           		"x",Parent.position.x+diff/10000,
+           		"x",Parent.position.x+diff,
 			    "time", 0,
 			    "delay",0,
 			    "easetype", "easeiNExpo"));
