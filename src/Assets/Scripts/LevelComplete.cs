@@ -1,7 +1,4 @@
-using System;
 using  System.Collections;
-using System.Collections.Generic;
-using System.Xml.Serialization;
 using UnityEngine;
 
 public class LevelComplete : MonoBehaviour
@@ -72,7 +69,7 @@ static string subject="Euro Train Simulator";
         {
 
             inst = this;
-		allTextures = (gameObject.GetComponentsInChildren<GUITexture>() as GUITexture[]);
+		allTextures = gameObject.GetComponentsInChildren<GUITexture>();
 		SetUIResolution ();
 		
 		friendspopup.gameObject.SetActive (false);

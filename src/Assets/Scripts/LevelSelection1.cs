@@ -1,5 +1,4 @@
 using System;
-using System.Xml.Serialization;
 using UnityEngine;
 
 public class LevelSelection1 : MonoBehaviour
@@ -43,7 +42,7 @@ public GUITexture home;
 	}
 void Start()
         {
-	allTextures = (gameObject.GetComponentsInChildren<GUITexture>() as GUITexture[]);
+	allTextures = gameObject.GetComponentsInChildren<GUITexture>();
 		SetUIResolution ();
 		bg.pixelInset = new Rect(-Screen.width/2, -Screen.height/2,Screen.width*1.1f,Screen.height*1.1f);
 		
