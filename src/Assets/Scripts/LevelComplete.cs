@@ -109,8 +109,7 @@ static string subject="Euro Train Simulator";
 		}
 		if(LevelSelection1.level == PlayerPrefs.GetInt("unlockLevels"))
 		{
-			var ll=PlayerPrefs.GetInt("unlockLevels")+1;
-			PlayerPrefs.SetInt("unlockLevels",ll);
+			PlayerPrefs.SetInt("unlockLevels",PlayerPrefs.GetInt("unlockLevels")+1);
 			totalscore=(tcoins+(levelscores[LevelSelection1.level-1]))+(xpoints*2);
 
 
@@ -158,8 +157,7 @@ static string subject="Euro Train Simulator";
 		}
 		if(LevelSelection1.level == PlayerPrefs.GetInt("unlockLevels"))
 		{
-			var ll=PlayerPrefs.GetInt("unlockLevels")+1;
-			PlayerPrefs.SetInt("unlockLevels",ll);
+			PlayerPrefs.SetInt("unlockLevels",PlayerPrefs.GetInt("unlockLevels")+1);
 			totalscore=(tcoins+(levelscores[LevelSelection1.level-1]))+(xpoints*2);
 
 		}
