@@ -72,11 +72,11 @@ static string subject="Euro Train Simulator";
 		allTextures = gameObject.GetComponentsInChildren<GUITexture>();
 		SetUIResolution ();
 		
-		friendspopup.gameObject.SetActive (false);
-		ratepopup.gameObject.SetActive (false);
-		coinstext.GetComponent<GUIText>().fontSize = (int)(Screen.width * 0.035f);
-		xptext.GetComponent<GUIText>().fontSize = (int)(Screen.width * 0.035f);
-		scoretext.GetComponent<GUIText>().fontSize = (int)(Screen.width * 0.035f);
+		friendspopup.SetActive (false);
+		ratepopup.SetActive (false);
+		coinstext.fontSize = (int)(Screen.width * 0.035f);
+		xptext.fontSize = (int)(Screen.width * 0.035f);
+		scoretext.fontSize = (int)(Screen.width * 0.035f);
 		
 
 		iTween.ScaleFrom(star1.gameObject, iTween.Hash("x", 1, "y", 1, "time", .2f, "easeType", iTween.EaseType.easeInBack));
@@ -116,9 +116,9 @@ static string subject="Euro Train Simulator";
 		}
 		PlayerPrefs.SetInt("TotalMoney",totalscore);
 		
-		coinstext.GetComponent<GUIText>().text = (levelscores[LevelSelection1.level-1]/4).ToString();
-		xptext.GetComponent<GUIText>().text = xpoints.ToString();
-		scoretext.GetComponent<GUIText>().text = PlayerPrefs.GetInt("TotalMoney").ToString();
+		coinstext.text = (levelscores[LevelSelection1.level-1]/4).ToString();
+		xptext.text = xpoints.ToString();
+		scoretext.text = PlayerPrefs.GetInt("TotalMoney").ToString();
 			
 		AdsManager.Instance.SetStatusWithDelay(ReachedPage.LevelComplete, AdsManager.Instance.levelCompleteAdDelay);
 		Invoke("ShowAd",0.75f);
@@ -163,9 +163,9 @@ static string subject="Euro Train Simulator";
 		}
 		PlayerPrefs.SetInt("TotalMoney",totalscore);
 		
-		coinstext.GetComponent<GUIText>().text = (levelscores[LevelSelection1.level-1]/4).ToString();
-		xptext.GetComponent<GUIText>().text = xpoints.ToString();
-		scoretext.GetComponent<GUIText>().text = PlayerPrefs.GetInt("TotalMoney").ToString();
+		coinstext.text = (levelscores[LevelSelection1.level-1]/4).ToString();
+		xptext.text = xpoints.ToString();
+		scoretext.text = PlayerPrefs.GetInt("TotalMoney").ToString();
 			
 	}
 	
@@ -195,7 +195,7 @@ static string subject="Euro Train Simulator";
 
 	#if UNITY_EDITOR || UNITY_ANDROID			
 		if (Input.GetMouseButtonDown(0)) {
-			if(ratepopup.gameObject.active == false)
+			if(ratepopup.active == false)
 			{	
 
                     if(doubleyourcoins.GetScreenRect().Contains(Input.mousePosition))
@@ -341,7 +341,7 @@ static string subject="Euro Train Simulator";
 
 			}
 			
-                if(ratepopup.gameObject.active)
+                if(ratepopup.active)
 			{
 				if(rateit.GetScreenRect().Contains(Input.mousePosition))
 				{
@@ -354,12 +354,12 @@ static string subject="Euro Train Simulator";
 				if(rateclose.GetScreenRect().Contains(Input.mousePosition))
 				{
 					PlayButtonSound();
-					ratepopup.gameObject.SetActive(false);
+					ratepopup.SetActive(false);
 					Invoke("ShowNextLevel",0.5f);
 				}
 			}
 			
-                if(friendspopup.gameObject.active)
+                if(friendspopup.active)
                 {
 				if(share.GetScreenRect().Contains(Input.mousePosition))
 				{
@@ -370,7 +370,7 @@ static string subject="Euro Train Simulator";
                     if(shareclose.GetScreenRect().Contains(Input.mousePosition))
                     {
                         PlayButtonSound();
-                        friendspopup.gameObject.SetActive(false);
+                        friendspopup.SetActive(false);
                         Invoke("ShowNextLevel", 0.5f);
                     }
 			}
@@ -391,7 +391,7 @@ static string subject="Euro Train Simulator";
 	}
 	void ShowFriendsPopup()
 	{
-		friendspopup.gameObject.SetActive(true);
+		friendspopup.SetActive(true);
 	}
 	 
 	void ShowNextLevel()
@@ -400,7 +400,7 @@ static string subject="Euro Train Simulator";
 	}
 	void ShowRatePopup()
 	{
-		ratepopup.gameObject.SetActive(true);
+		ratepopup.SetActive(true);
 	}
 
 	void HomePage()

@@ -65,7 +65,7 @@ void Start()
         {
             for (int i = PlayerPrefs.GetInt("unlockLevels"); i < levels.Length; i++)
             {
-                levels[i].GetComponent<GUITexture>().texture = locked;
+                levels[i].texture = locked;
             }
         }
 

@@ -36,19 +36,19 @@ public class SoundOnOff : MonoBehaviour {
 		if (PlayerPrefs.GetString ("Sound") != "On") 
 		{
 			AudioListener.volume = 0f;
-			transform.GetComponent<GUITexture>().GetComponent<GUITexture>().texture = OffTexture;
+			transform.GetComponent<GUITexture>().texture = OffTexture;
 		} 
 		else 
 		{
 			AudioListener.volume = 1f;
-			transform.GetComponent<GUITexture>().GetComponent<GUITexture>().texture = onTexture;
+			transform.GetComponent<GUITexture>().texture = onTexture;
 		}
 	}
 	void SwitchSound() 
 	{
 		if (PlayerPrefs.GetString ("Sound") != "On")
         {
-            transform.GetComponent<GUITexture>().GetComponent<GUITexture>().texture = onTexture;
+            transform.GetComponent<GUITexture>().texture = onTexture;
             Debug.Log("On");
             PlayerPrefs.SetString("Sound", "On");
             AudioListener.volume = 1f;
@@ -56,7 +56,7 @@ public class SoundOnOff : MonoBehaviour {
 		else 
 		{
 			AudioListener.volume = 0f;
-			transform.GetComponent<GUITexture>().GetComponent<GUITexture>().texture = OffTexture;
+			transform.GetComponent<GUITexture>().texture = OffTexture;
 			PlayerPrefs.SetString("Sound","Off");
 			Debug.Log("Off");
 		}
