@@ -1,8 +1,8 @@
 using UnityEngine;
 
 public class Levelsdrag : MonoBehaviour {
-	private Vector2 pos1;
-	private Vector2 pos2;
+	private Vector2 startPos;
+	private Vector2 currentPos;
 	private bool ishold;
 	public Transform Parent;
 	// Use this for initialization
@@ -16,8 +16,8 @@ public class Levelsdrag : MonoBehaviour {
 	{
 		if(ishold)
 		{		
-		pos2 = Input.mousePosition;	
-		float diff = (pos2.x - pos1.x)/10000;
+		currentPos = Input.mousePosition;	
+		float diff = (currentPos.x - startPos.x)/10000;
 		print ("asdfa " + diff);		
 			if(diff > 0.001f)
 			{
@@ -25,7 +25,7 @@ public class Levelsdrag : MonoBehaviour {
            		"x",Parent.position.x+diff,
 			    "time", 0,
 			    "delay",0,
-			    "easetype", "easeiNExpo"));
+			    "easetype", "easeInExpo"));
 			}
 		}
 	}
@@ -33,14 +33,14 @@ public class Levelsdrag : MonoBehaviour {
 	void OnMouseDown()
 	{
 		ishold = true;
-		pos1 = Input.mousePosition;
-		pos2 = Input.mousePosition;
+		startPos = Input.mousePosition;
+		currentPos = Input.mousePosition;
 	}
 	
 	void OnMouseUp()
 	{	
 		ishold = false;
-		pos1 = Vector2.zero;
-		pos2 = Vector2.zero;
+		startPos = Vector2.zero;
+		currentPos = Vector2.zero;
 	}
 }
