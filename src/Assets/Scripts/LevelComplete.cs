@@ -240,7 +240,7 @@ static string subject="Euro Train Simulator";
 				}
 				if(home.GetScreenRect().Contains(Input.mousePosition))
 				{
-					bool friendsLevel = false;
+					bool showsPopup = false;
 					PlayButtonSound();
 					iTween.PunchScale(home.gameObject,iTween.Hash("x",0.01,"y",0.01));
 					if(PlayerPrefs.GetInt("RateClicked")==1)
@@ -266,7 +266,7 @@ static string subject="Euro Train Simulator";
 						if(PlayerPrefs.GetInt("unlockLevels")==3 ||PlayerPrefs.GetInt("unlockLevels")==6 ||PlayerPrefs.GetInt("unlockLevels")==9 ||PlayerPrefs.GetInt("unlockLevels")==12 ||PlayerPrefs.GetInt("unlockLevels")==15 || PlayerPrefs.GetInt("unlockLevels")==19 )
 						{
 							nextlevel = "Menu";
-							friendsLevel = true;
+							showsPopup = true;
 							Invoke("ShowRatePopup",0.3f);
 						}
 					}
@@ -275,17 +275,17 @@ static string subject="Euro Train Simulator";
 							if(PlayerPrefs.GetInt("unlockLevels")==4 || PlayerPrefs.GetInt("unlockLevels")==7 ||PlayerPrefs.GetInt("unlockLevels")==10 ||PlayerPrefs.GetInt("unlockLevels")==13 ||PlayerPrefs.GetInt("unlockLevels")==16 ||PlayerPrefs.GetInt("unlockLevels")==18)
 							{
 								nextlevel = "Menu";
-								friendsLevel = true;
+								showsPopup = true;
 								Invoke("ShowFriendsPopup",0.3f);
 							}
 
 						}
-					if(!friendsLevel)
+					if(!showsPopup)
 						Invoke("HomePage",0.3f);
 				}
 				if(next.GetScreenRect().Contains(Input.mousePosition))
 				{
-					bool friendsLevel = false;
+					bool showsPopup = false;
 					PlayButtonSound();
 					iTween.PunchScale(next.gameObject,iTween.Hash("x",0.01,"y",0.01));
 						if(PlayerPrefs.GetInt("RateClicked")==1)
@@ -310,7 +310,7 @@ static string subject="Euro Train Simulator";
 							if(PlayerPrefs.GetInt("unlockLevels")==3 ||PlayerPrefs.GetInt("unlockLevels")==6 ||PlayerPrefs.GetInt("unlockLevels")==9 ||PlayerPrefs.GetInt("unlockLevels")==12 ||PlayerPrefs.GetInt("unlockLevels")==15 || PlayerPrefs.GetInt("unlockLevels")==19 )
 							{
 								nextlevel = "TrainSelection";
-								friendsLevel = true;
+								showsPopup = true;
 								Invoke("ShowRatePopup",0.3f);
 							}
 						}
@@ -319,12 +319,12 @@ static string subject="Euro Train Simulator";
 							if(PlayerPrefs.GetInt("unlockLevels")==4 || PlayerPrefs.GetInt("unlockLevels")==7 ||PlayerPrefs.GetInt("unlockLevels")==10 ||PlayerPrefs.GetInt("unlockLevels")==13 ||PlayerPrefs.GetInt("unlockLevels")==16 ||PlayerPrefs.GetInt("unlockLevels")==18)
 							{
 								nextlevel = "TrainSelection";
-								friendsLevel = true;
+								showsPopup = true;
 								Invoke("ShowFriendsPopup",0.3f);
 							}
 
 						}
-					if(!friendsLevel)
+					if(!showsPopup)
 						Invoke("NextPage",0.3f);
 				}
 				if(fb.GetScreenRect().Contains(Input.mousePosition))
